@@ -165,7 +165,7 @@ public class Generator : MonoBehaviour {
 	public void Shaker(GameObject[] toShake)
 	{
 		Debug.Log("szejkuje");
-		for(int i = 0; i < toShake.Length-1; i++)
+		for(int i = 0; i < toShake.Length; i++)
 		{
 			toShake[i].transform.position = new Vector3(Random.Range(-3f,3f),Random.Range(-1f,1f),0);
 		}
