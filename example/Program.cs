@@ -25,8 +25,8 @@ public static class Program {
 	/// <summary>Runs one command, then one frame.</summary>
 	public static void Do (string line) {
 		var words = line.Split (' ');
-		var target = words.Length > 1 ? GameObject.Find (words[1]) : null;
 		if (words[0] == "click" || words[0] == "slide") {
+			var target = GameObject.Find (words[1]);
 			if (target == null)
 				Console.WriteLine ("no active object " + words[1]);
 			else if (words[0] == "slide")
