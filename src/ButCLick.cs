@@ -14,9 +14,8 @@ public class ButCLick : MonoBehaviour {
 		answer_string = answer_string + but.GetComponentInChildren<Text> ().text;
 	}
 	public void ok_checker(){
-		// Throws if the answer is empty or not a number, for example when OK is pressed before any
-		// key.
-		answer_f = float.Parse(answer_string);
+		// An empty answer, when OK is pressed before any key, counts as 0.
+		float.TryParse(answer_string, out answer_f);
 		answer_string = string.Empty;
 		gameObject.GetComponent<Generator> ().CheckSum (answer_f);
 	}

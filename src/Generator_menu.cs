@@ -84,7 +84,7 @@ public class Generator_menu : MonoBehaviour {
 			time = interval;	
 		}
 
-		// Escape is the Android back key. canExit turns false once a sub-view is open.
+		// Escape is the Android back key. canExit is false while a sub-view is open.
 		if(Application.platform == RuntimePlatform.Android)
 		{
 			if(Input.GetKey(KeyCode.Escape) && canExit == true)
@@ -159,6 +159,7 @@ public class Generator_menu : MonoBehaviour {
 	public void toMenuFromRules()
 	{
 		rules.SetActive(false);
+		canExit = true;
 	}
 
 	public void Exit()

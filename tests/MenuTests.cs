@@ -144,7 +144,7 @@ public class MenuTests : PlayTest {
 	}
 
 	[Fact]
-	public void ExitAsksFirstAndBackKeyOnlyWhileNoViewWasOpened () {
+	public void ExitAsksFirstAndBackKeyOnlyWhileNoViewIsOpen () {
 		Program.Boot ();
 		Run ("key escape");
 		Assert.NotNull (GameObject.Find ("Quit"));
@@ -153,8 +153,10 @@ public class MenuTests : PlayTest {
 		Run ("click Exit", "click Yes");
 		Assert.True (Engine.quit);
 		Program.Boot ();
-		Run ("click Rules", "click RulesBack", "key escape");
+		Run ("click Rules", "key escape");
 		Assert.Null (GameObject.Find ("Quit"));
+		Run ("click RulesBack", "key escape");
+		Assert.NotNull (GameObject.Find ("Quit"));
 	}
 
 	[Fact]
