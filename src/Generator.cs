@@ -257,13 +257,13 @@ public class Generator : MonoBehaviour {
 		{
 			// Game over. The scoreboard prefab's child 7 is switched on when a mode's record is
 			// beaten, so the prefab's child order matters.
-			GameObject scorboard = Instantiate(scoreboard_prefab) as GameObject;
+			GameObject scoreboard = Instantiate(scoreboard_prefab) as GameObject;
 			if(mode == 1)
 			{
 				if(score > PlayerPrefs.GetFloat("MaxScoreSum"))
 				{
 					PlayerPrefs.SetFloat("MaxScoreSum",score);
-					scorboard.transform.GetChild(7).gameObject.SetActive(true);
+					scoreboard.transform.GetChild(7).gameObject.SetActive(true);
 				}
 			}
 			else if(mode ==2)
@@ -271,7 +271,7 @@ public class Generator : MonoBehaviour {
 				if(score > PlayerPrefs.GetFloat("MaxScoreMulti"))
 				{
 					PlayerPrefs.SetFloat("MaxScoreMulti",score);
-					scorboard.transform.GetChild(7).gameObject.SetActive(true);
+					scoreboard.transform.GetChild(7).gameObject.SetActive(true);
 				}
 			}
 			else if(mode ==3)
@@ -279,14 +279,14 @@ public class Generator : MonoBehaviour {
 				if(score > PlayerPrefs.GetFloat("MaxScoreMultiX"))
 				{
 					PlayerPrefs.SetFloat("MaxScoreMultiX",score);
-					scorboard.transform.GetChild(7).gameObject.SetActive(true);
+					scoreboard.transform.GetChild(7).gameObject.SetActive(true);
 				}
 			}
 
 			
 
 			Destroy(GameObject.FindGameObjectWithTag("controls"));
-			scorboard.GetComponentInChildren<Text>().text = "GAME OVER!\nScore : " +  score + " \n\nThe National Math Institute paid for your research:";
+			scoreboard.GetComponentInChildren<Text>().text = "GAME OVER!\nScore : " +  score + " \n\nThe National Math Institute paid for your research:";
 			// Large enough that FixedUpdate spawns nothing more on the game-over screen.
 			time = 1000F;
 			GameObject geld = GameObject.FindGameObjectWithTag("geld");
