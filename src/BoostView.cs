@@ -61,7 +61,7 @@ public class BoostView : MonoBehaviour {
 					// Only one snowflake overlay may exist; a second freeze while frozen only
 					// resets the timer.
 					if (GameObject.FindGameObjectWithTag ("snowflake") == null){
-						GameObject viss = Instantiate (snowflake_prefab) as GameObject;
+						Instantiate (snowflake_prefab);
 					}
 					time = 3;
 					Time.timeScale = 0;
@@ -73,7 +73,7 @@ public class BoostView : MonoBehaviour {
 						GameObject.FindGameObjectWithTag("bg").GetComponent<AudioSource>().Play();
 					}
 					if (GameObject.FindGameObjectWithTag ("snowflake") == null){
-						GameObject viss = Instantiate (snowflake_prefab) as GameObject;
+						Instantiate (snowflake_prefab);
 					}
 					time = 5;
 					Time.timeScale = 0;

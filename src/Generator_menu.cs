@@ -145,7 +145,7 @@ public class Generator_menu : MonoBehaviour {
 
 	public void ShopView(){
 		Object.Destroy(GameObject.FindGameObjectWithTag("menu_canvas"));
-		GameObject shop =Instantiate(shop_prefab) as GameObject;
+		Instantiate(shop_prefab);
 		canExit = false;
 		BacktoMenu();
 	}
@@ -172,7 +172,7 @@ public class Generator_menu : MonoBehaviour {
 		sound = PlayerPrefs.GetInt("sound");
 		if(GameObject.FindGameObjectWithTag("soundtrack") == null && sound == 1)
 			{
-				GameObject sound_track = Instantiate(soundtrack_prefab) as GameObject;
+				Instantiate(soundtrack_prefab);
 			}
 		else if(GameObject.FindGameObjectWithTag("soundtrack") != null && sound == -1)
 		{
@@ -192,7 +192,7 @@ public class Generator_menu : MonoBehaviour {
 	{
 		Object.Destroy(GameObject.FindGameObjectWithTag("menu_canvas"));
 
-		GameObject leadboard = Instantiate(lead_prefab) as GameObject;
+		Instantiate(lead_prefab);
 		canExit = false;
 		BacktoMenu();
 
