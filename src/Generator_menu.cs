@@ -108,8 +108,8 @@ public class Generator_menu : MonoBehaviour {
 	public void BacktoMenu()
 	{
 		GameObject backbut = GameObject.FindGameObjectWithTag("back");
-		Button calcbut = backbut.GetComponent<Button>();
-		calcbut.onClick.AddListener(delegate()
+		Button backButton = backbut.GetComponent<Button>();
+		backButton.onClick.AddListener(delegate()
 		 	{ 
 				Application.LoadLevel("menu");
 			} );

@@ -46,16 +46,16 @@ public class Level_PlayerPref : MonoBehaviour {
 			multiplier = 1;
 		}
 		PlayerPrefs.SetFloat("boost_multi",multiplier);
-		int multi_check = PlayerPrefs.GetInt("x2");
-		int multi_check_3 = PlayerPrefs.GetInt("x3");
+		int x2_count = PlayerPrefs.GetInt("x2");
+		int x3_count = PlayerPrefs.GetInt("x3");
 		// A chosen x2 or x3 uses up one owned boost before the game scene loads.
 		if(multiplier == 2)
 		{
 
-			PlayerPrefs.SetInt("x2",multi_check-1);
+			PlayerPrefs.SetInt("x2",x2_count-1);
 		}else if (multiplier == 3)
 		{
-			PlayerPrefs.SetInt("x3",multi_check_3-1);
+			PlayerPrefs.SetInt("x3",x3_count-1);
 		}
 
 		Application.LoadLevel("Spielplatz");
