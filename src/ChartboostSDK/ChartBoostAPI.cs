@@ -2,10 +2,6 @@ using UnityEngine;
 
 namespace ChartboostSDK
 {
-		/// <summary>
-		/// Members without explicit values number 0, 1, 2… by position, so inserting one shifts
-		/// later values.
-		/// </summary>
 		public enum CBClickError
 		{
 				UriInvalid,
@@ -16,9 +12,6 @@ namespace ChartboostSDK
 
 		public enum CBLevelType
 		{
-				/// <summary>
-				/// These values are fixed explicitly, so reordering members keeps them.
-				/// </summary>
 				HIGHEST_LEVEL_REACHED = 1,
 				CURRENT_AREA = 2,
 				CHARACTER_LEVEL = 3,
